@@ -35,7 +35,7 @@ while (!Application.isQuitting && (line = Console.ReadLine()) != null)
             }
             else
             {
-                Control<InputField>(words[1]).text = words[2];
+                Control<InputField>(words[1])?.text = words[2];
             }
             break;
         case "mouse":

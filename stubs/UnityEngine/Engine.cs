@@ -1,4 +1,5 @@
-// Stand-in for the Unity player loop: frames, the scene's objects, layouts, 2D physics and the scene list.
+// Stand-in for Unity: the player loop (frames, objects, layouts, 2D physics), Resources, Application, Input, Time,
+// Screen, Camera, Debug, Random, JsonUtility, HeaderAttribute and UnityEngine.SceneManagement.
 using System;
 using System.Collections;
 using System.Collections.Generic;
