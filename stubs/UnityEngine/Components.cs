@@ -65,14 +65,19 @@ namespace UnityEngine
 
         public void Play()
         {
-            PlayOneShot(clip);
+            Log(clip, loop ? " loop" : "");
         }
 
         public void PlayOneShot(AudioClip clip)
         {
+            Log(clip, "");
+        }
+
+        private void Log(AudioClip clip, string how)
+        {
             if (clip)
             {
-                Debug.Log("play " + clip.name + " volume " + volume + (loop && clip == this.clip ? " loop" : ""));
+                Debug.Log("play " + clip.name + " volume " + volume + how);
             }
         }
     }

@@ -114,6 +114,7 @@ namespace UnityEngine
         internal static List<GameObject> Build(string layout, Transform parent)
         {
             var built = new List<GameObject>();
+            var lines = new List<GameObject>();
             var references = new List<Action>();
             building = true;
             foreach (string line in layout.Split('\n').Where(l => l.Trim().Length > 0))
@@ -121,13 +122,10 @@ namespace UnityEngine
                 string[] words = line.Trim().Split(' ');
                 int depth = (line.Length - line.TrimStart().Length) / 2;
                 GameObject obj = new GameObject(words[0]);
-                GameObject owner = depth == 0 ? null : built.Last(o => Depth(o, parent) == depth - 1);
-                obj.transform.SetParent(owner ? owner.transform : parent);
-                Transform root = obj.transform;
-                while (root.parent != parent)
-                {
-                    root = root.parent;
-                }
+                lines.RemoveRange(depth, lines.Count - depth);
+                obj.transform.SetParent(depth == 0 ? parent : lines[depth - 1].transform);
+                lines.Add(obj);
+                Transform root = lines[0].transform;
                 Component last = null;
                 foreach (string word in words.Skip(1))
                 {
@@ -167,11 +165,6 @@ namespace UnityEngine
                 Wake(obj);
             }
             return built;
-        }
-
-        static int Depth(GameObject obj, Transform top)
-        {
-            return obj.transform.parent == top ? 0 : 1 + Depth(obj.transform.parent.gameObject, top);
         }
 
         static Object Reference(Transform found, Type type)
