@@ -160,7 +160,7 @@ namespace UnityEngine
             }
             references.ForEach(set => set());
             building = false;
-            foreach (GameObject obj in built)
+            foreach (GameObject obj in built.Where(o => o.transform.parent == parent))
             {
                 Wake(obj);
             }
