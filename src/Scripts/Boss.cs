@@ -135,6 +135,7 @@ public class Boss : MonoBehaviour, IBeBomb
             if (transform.position.y<=-5)
             {
                 MonoSingleton<GameManager>.GetInstance().GameWin();
+                yield break;
             }
             yield return 0;
         }
