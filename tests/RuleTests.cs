@@ -78,7 +78,7 @@ public class RuleTests
         save.DeleteData();
         for (int score = 1; score <= 11; score++)
         {
-            save.SavaNewData("p" + score, score, score * 10, "简单");
+            save.SaveNewData("p" + score, score, score * 10, "简单");
             save.LoadDataToRank();
         }
         save.InitDatas();
@@ -94,7 +94,7 @@ public class RuleTests
     public void AnEnemysShotHitsByItsAccuracy()
     {
         GameManager game = Battle();
-        Enemy enemy = MonoSingleton<ObjectPool>.GetInstance().GetObjectFormPool("Enemy", new Vector3(0, -3.5f, 0)).GetComponent<Enemy>();
+        Enemy enemy = MonoSingleton<ObjectPool>.GetInstance().GetObjectFromPool("Enemy", new Vector3(0, -3.5f, 0)).GetComponent<Enemy>();
         enemy.accuracy = 100;
         enemy.Shot();
         Assert.Equal(9, game.hp);
@@ -108,11 +108,11 @@ public class RuleTests
     {
         Battle();
         ObjectPool pool = MonoSingleton<ObjectPool>.GetInstance();
-        GameObject bullet = pool.GetObjectFormPool("Bullet", Vector3.zero);
+        GameObject bullet = pool.GetObjectFromPool("Bullet", Vector3.zero);
         pool.ReturnObjectToPool("Bullet", bullet);
         Assert.False(bullet.activeSelf);
-        Assert.Same(bullet, pool.GetObjectFormPool("Bullet", Vector3.zero));
-        Assert.NotSame(bullet, pool.GetObjectFormPool("Bullet", Vector3.zero));
+        Assert.Same(bullet, pool.GetObjectFromPool("Bullet", Vector3.zero));
+        Assert.NotSame(bullet, pool.GetObjectFromPool("Bullet", Vector3.zero));
     }
 
     [Fact]

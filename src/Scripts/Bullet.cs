@@ -64,14 +64,14 @@ public class Bullet : MonoBehaviour, IReusable
         }
         if (collision.gameObject.tag=="Ground"|| collision.gameObject.tag=="Wall")
         {
-           DestroySeld();
+           DestroySelf();
         }
     }
 
-    public void DestroySeld()
+    public void DestroySelf()
     {
         MonoSingleton<ObjectPool>.GetInstance().ReturnObjectToPool("Bullet", gameObject);
-        MonoSingleton<ObjectPool>.GetInstance().GetObjectFormPool("Explosion",transform.position);
+        MonoSingleton<ObjectPool>.GetInstance().GetObjectFromPool("Explosion",transform.position);
         isDestroy = true;
     }
 }

@@ -67,7 +67,7 @@ public class Connon : MonoBehaviour
             Debug.Log(MonoSingleton<GameManager>.GetInstance().shotNum);
             anim.SetTrigger("Shot");
             gunAnim.SetTrigger("Shot");
-            GameObject obj = MonoSingleton<ObjectPool>.GetInstance().GetObjectFormPool("Bullet", shotPos.position);
+            GameObject obj = MonoSingleton<ObjectPool>.GetInstance().GetObjectFromPool("Bullet", shotPos.position);
             obj.GetComponent<Bullet>().Init(gun.transform.right, force);
             force = 0;
             SingletonBase<UIManager>.GetInstance().GetPanel<GamePanel>("GamePanel").HideShotPanel();

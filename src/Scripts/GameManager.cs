@@ -108,7 +108,7 @@ public class GameManager : MonoSingleton<GameManager>
 
     public void SaveRank(string name)
     {
-        SingletonBase<SaveManager>.GetInstance().SavaNewData(name, (int)gameTime, (int)gameScore,level.ToString());
+        SingletonBase<SaveManager>.GetInstance().SaveNewData(name, (int)gameTime, (int)gameScore,level.ToString());
         SingletonBase<SaveManager>.GetInstance().LoadDataToRank();
     }
 }

@@ -27,7 +27,7 @@ public class ObjectPool : MonoSingleton<ObjectPool>
     /// <summary>
     /// 取出一个未激活的对象，没有就新建
     /// </summary>
-    public GameObject GetObjectFormPool(string poolName, Vector3 position)
+    public GameObject GetObjectFromPool(string poolName, Vector3 position)
     {
         GameObject obj = pools[poolName].Find(o => !o.activeSelf) ?? NewObject(poolName);
         obj.transform.position = position;

@@ -68,7 +68,7 @@ public class SaveManager : SingletonBase<SaveManager>
     /// <summary>
     /// 保存新的数据到排行榜
     /// </summary>
-    public void SavaNewData(string name, int gameTime, int score,string level)
+    public void SaveNewData(string name, int gameTime, int score,string level)
     {
         Datas.Add(new Data(name, gameTime, score, level));
     }

@@ -54,7 +54,7 @@ public class SpawnManager : MonoSingleton<SpawnManager>
     /// </summary>
     public void SpawnGroundEnemy()
     {
-        MonoSingleton<ObjectPool>.GetInstance().GetObjectFormPool("Enemy",groundPos.position);
+        MonoSingleton<ObjectPool>.GetInstance().GetObjectFromPool("Enemy",groundPos.position);
     }
 
     /// <summary>
@@ -62,7 +62,7 @@ public class SpawnManager : MonoSingleton<SpawnManager>
     /// </summary>
     public void SpawnUPEnemy()
     {
-        MonoSingleton<ObjectPool>.GetInstance().GetObjectFormPool("Enemy_UP",upPos.position);
+        MonoSingleton<ObjectPool>.GetInstance().GetObjectFromPool("Enemy_UP",upPos.position);
     }
 
 }
