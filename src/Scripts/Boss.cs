@@ -108,16 +108,16 @@ public class Boss : MonoBehaviour, IBeBomb
         MonoSingleton<GameManager>.GetInstance().bossHP--;
         if (MonoSingleton<GameManager>.GetInstance().bossHP<=0)
         {
-            Quaternion quaternion = Quaternion.Euler(0, 0, 45);
-            Quaternion quaternion2 = Quaternion.Euler(0, 0, -45);
+            Quaternion tiltLeft = Quaternion.Euler(0, 0, 45);
+            Quaternion tiltRight = Quaternion.Euler(0, 0, -45);
             Vector3 force=new Vector3();
             if (pos.x > transform.position.x)
             {
-                force = quaternion * Vector3.up;
+                force = tiltLeft * Vector3.up;
             }
             else
             {
-                force = quaternion2 * Vector3.up;
+                force = tiltRight * Vector3.up;
             }
             rb.AddForce(force * bombForce);
             StartCoroutine(RotateSelf());

@@ -64,8 +64,8 @@ public class Enemy : MonoBehaviour,IReusable,IBeBomb
                     anim.SetBool("isRun", true);
                 }
 
-                Vector3 girection = (target.transform.position- transform.position).normalized;
-                transform.Translate(girection * speed * Time.deltaTime);
+                Vector3 direction = (target.transform.position- transform.position).normalized;
+                transform.Translate(direction * speed * Time.deltaTime);
 
                 if (Mathf.Abs(targetPos.x - transform.position.x) <= 0.1f)
                 {
@@ -128,16 +128,16 @@ public class Enemy : MonoBehaviour,IReusable,IBeBomb
         int angle = Random.Range(0, 360);
         transform.rotation = Quaternion.Euler(0, 0, angle);
         //受到伤害，执行死亡方法
-        Quaternion quaternion = Quaternion.Euler(0, 0, 45);
-        Quaternion quaternion2 = Quaternion.Euler(0, 0, -45);
+        Quaternion tiltLeft = Quaternion.Euler(0, 0, 45);
+        Quaternion tiltRight = Quaternion.Euler(0, 0, -45);
         Vector3 force = new Vector3();
         if (pos.x > transform.position.x)
         {
-            force = quaternion * Vector3.up;
+            force = tiltLeft * Vector3.up;
         }
         else
         {
-            force = quaternion2 * Vector3.up;
+            force = tiltRight * Vector3.up;
         }
         rb.AddForce(force * bombForce);
         StartCoroutine(RotateSelf());

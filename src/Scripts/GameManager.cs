@@ -70,8 +70,8 @@ public class GameManager : MonoSingleton<GameManager>
 
         float tempShotScore = shotNum * 20;
         float tempHpScore = hp * 100;
-        float killEneymNumScore = killEnemyNum*20;
-        gameScore = basicsScore + killEneymNumScore + tempHpScore - tempShotScore - gameTime;
+        float killEnemyNumScore = killEnemyNum*20;
+        gameScore = basicsScore + killEnemyNumScore + tempHpScore - tempShotScore - gameTime;
     }
 
     public void Init()
