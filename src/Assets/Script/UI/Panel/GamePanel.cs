@@ -69,12 +69,12 @@ public class GamePanel : BasePanel
     public void UpdateUI()
     {
         //更新血量
-        float playerValue = (float)MonoSingleton<GameManager>.GetInstance().hp / MonoSingleton<GameManager>.GetInstance().maxHP;
+        float playerValue = MonoSingleton<GameManager>.GetInstance().hp / MonoSingleton<GameManager>.GetInstance().maxHP;
         img_value_Player.fillAmount = playerValue;
         txt_PlayerHelth.text = MonoSingleton<GameManager>.GetInstance().hp.ToString()   + "/" + MonoSingleton<GameManager>.GetInstance().maxHP.ToString();
 
         //更新Boss的血量
-        float bossValue = (float)MonoSingleton<GameManager>.GetInstance().bossHP / MonoSingleton<GameManager>.GetInstance().bossMaxHP;
+        float bossValue = MonoSingleton<GameManager>.GetInstance().bossHP / MonoSingleton<GameManager>.GetInstance().bossMaxHP;
         img_value_Boss.fillAmount = bossValue;
 
         txt_BossHelth.text = MonoSingleton<GameManager>.GetInstance().bossHP.ToString() + "/" + MonoSingleton<GameManager>.GetInstance().bossMaxHP.ToString();
