@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-//the rules the jobs rest on, in this process: the real scenes, prefabs and classes, panels hidden between tests
+//the rules the game rests on, in this process: the real scenes, prefabs and classes, panels hidden between tests
 public class RuleTests
 {
     static RuleTests()

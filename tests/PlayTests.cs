@@ -5,8 +5,8 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-//one test for each job of the game, through the start as a user types it
-public class JobTests
+//one test for each thing the game does, through the start as a user types it
+public class PlayTests
 {
     const string Level1 = "click btn_Start;click btn_level1;wait 1";
 
@@ -45,7 +45,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job01_StartShowsTheMenuWithTheSavedRankList()
+    public void StartShowsTheMenuWithTheSavedRankList()
     {
         string data = Start.Data();
         File.WriteAllText(data + "byJson.json", "{\"name\":\"Ann\",\"gameTime\":30,\"score\":900,\"level\":\"简单\"}\n");
@@ -53,7 +53,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job02_MainMenuTeachGoAndQuit()
+    public void MainMenuTeachGoAndQuit()
     {
         //Close shuts the teach panel on top, so the level panel under it still starts a level
         Assert.Contains("GamePanel", Start.Run("click btn_Start;click btn_Teach;click btn_Close;click btn_level1;wait 1;show"));
@@ -63,7 +63,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job03_ALevelSetsItsNumbersAndClosing()
+    public void ALevelSetsItsNumbersAndClosing()
     {
         string output = Start.Run("click btn_Start;click btn_level3;wait 1;show");
         Assert.Contains("GamePanel/txt_level: 困难", output);
@@ -73,7 +73,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job04_BattleHud()
+    public void BattleHud()
     {
         string output = Start.Run(Level1 + ";show");
         Assert.Contains("GamePanel/PlayerHeathBar/Text: 10/10\nGamePanel/BossHeathBar/Text: 3/3\nGamePanel/txt_level: 简单\nGamePanel/txt_EnemyNum: 2/5\nGamePanel/LevelAnimText/Text: 简单难度", output);
@@ -84,7 +84,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job05_AimChargeFireAndCoolDown()
+    public void AimChargeFireAndCoolDown()
     {
         //a second press within the cooldown does not fire
         string output = Start.Run(Level1 + ";mouse 352 540;down;wait 29;show;up;wait 10;show;down;up;wait 60;down;up");
@@ -95,7 +95,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job06_AShellExplodesOnTheGroundAndBombsTheEnemies()
+    public void AShellExplodesOnTheGroundAndBombsTheEnemies()
     {
         string output = Start.Run(Level1 + ";" + Shot(80) + ";wait 110;show");
         Assert.Contains("play 炸弹爆炸 volume 1", output);
@@ -104,7 +104,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job07_EnemiesComeAndShoot()
+    public void EnemiesComeAndShoot()
     {
         //no more than the level's maximum come; the first ones stand at their spots near the wall
         string output = Start.Run(Level1 + ";wait 1200;show");
@@ -116,7 +116,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job08_TheBossWalksAndLosesHpWhenHit()
+    public void TheBossWalksAndLosesHpWhenHit()
     {
         string output = Start.Run(Level1 + ";" + Shot(80) + ";wait 110;show;wait 400;show");
         Assert.Contains("GamePanel/BossHeathBar/Text: 2/3", output);
@@ -125,7 +125,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job09_WinSaveAndNextLevel()
+    public void WinSaveAndNextLevel()
     {
         string data = Start.Data();
         string output = Start.Run(Win() + ";show;click btn_Save;set InputField Bob;click btn_Save;click btn_NextLevel;wait 1;show", data);
@@ -136,7 +136,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_LoseStopsTimeRestartAndQuit()
+    public void LoseStopsTimeRestartAndQuit()
     {
         string output = Start.Run(Level1 + ";wait 4000;show;wait 100;show;click btn_ReStart;wait 1;show");
         Assert.Contains("GamePanel/PlayerHeathBar/Text: 0/10", output);
@@ -147,7 +147,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_PauseStopsTimeAndCloseResumes()
+    public void PauseStopsTimeAndCloseResumes()
     {
         string output = Start.Run(Level1 + ";wait 200;click btn_Pause;wait 100;show;wait 100;show;click btn_Close;wait 100;show;click btn_Pause;click btn_Quit;wait 1;show");
         string[] enemies = Positions(output, "\nEnemy");
@@ -158,7 +158,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_RankListBestFirstAndClear()
+    public void RankListBestFirstAndClear()
     {
         string data = Start.Data();
         File.WriteAllText(data + "byJson.json", "{\"name\":\"Low\",\"gameTime\":30,\"score\":100,\"level\":\"简单\"}\n{\"name\":\"High\",\"gameTime\":20,\"score\":900,\"level\":\"困难\"}\n");
@@ -169,7 +169,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_VolumeSlidersChangeWhatPlays()
+    public void VolumeSlidersChangeWhatPlays()
     {
         string output = Start.Run("click btn_Setting;set Slider_MusicValue 0.5;set Slider_ClipValue 0.3;click btn_Close;" + Level1 + ";" + Shot(5));
         Assert.Contains("War Frontier volume 0.5 loop", output);
@@ -177,7 +177,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job14_LikeGivesHpOnceThenSaysSo()
+    public void LikeGivesHpOnceThenSaysSo()
     {
         string output = Start.Run("click btn_Buy;click btn_DianZan;show;click btn_DianZan;show;click btn_Close;" + Level1 + ";show");
         Assert.Single(Regex.Matches(output, "BuyPanel/txt_提示"));
